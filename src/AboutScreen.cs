@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>
+/// A panel shown by MainMenu. Clicking its close collider hides it.
+/// </summary>
+public class AboutScreen : MonoBehaviour {
+
+	public Collider2D buttonClose;
+
+	Vector3 worldpos;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Input.GetMouseButtonDown(0)) {
+			worldpos=camera.ScreenToWorldPoint(Input.mousePosition);
+			if (buttonClose.collider2D.OverlapPoint(worldpos)) {
+				gameObject.SetActive(false);
+			}
+		}
+	}
+}
