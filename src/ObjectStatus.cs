@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Pickup state of an item: Empty when not yet taken, Picked when carried, Used when spent.
+/// Pickup state of an item: NotPicked when not yet taken, Picked when carried, Used when spent.
 /// </summary>
 public enum ObjectStatus {
-	Empty, Picked, Used
+	NotPicked, Picked, Used
 }
