@@ -339,7 +339,8 @@ public class Host {
 		Make("Mawar").tag = "Bunga";
 		GameObject kardus = Make("Kardus");
 		kardus.tag = "Pushable";
-		kardus.AddComponent<Rigidbody2D>();
+		kardus.AddComponent<Rigidbody2D>().isKinematic = true;
+		kardus.GetComponent<Collider2D>().isTrigger = true;
 		kardus.transform.position = new Vector3(3, 0);
 		Make("PushArea", kardus).transform.position = new Vector3(3, -1.5f);
 		for (int i = 1; i <= 4; i++) {
