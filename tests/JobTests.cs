@@ -66,7 +66,7 @@ public class JobTests {
 	[Fact]
 	public void AboutPanelClosesOnlyOnItsButton() {
 		Host host = new Host(1);
-		Run(host, "click buttonAbout", "wait 1");
+		host.Run("click buttonAbout");
 		Assert.DoesNotContain("aboutScreen: hidden", host.Run("click buttonSetting"));
 		Assert.Contains("aboutScreen: hidden", host.Run("click aboutClose"));
 	}
@@ -74,7 +74,7 @@ public class JobTests {
 	[Fact]
 	public void SettingPanelCloses() {
 		Host host = new Host(1);
-		Run(host, "click buttonSetting", "wait 1");
+		host.Run("click buttonSetting");
 		Assert.Contains("settingScreen: hidden", host.Run("click settingClose"));
 	}
 
