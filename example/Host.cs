@@ -253,7 +253,7 @@ public class Host {
 		for (int i = 0; i < slots.Length; i++) {
 			slots[i] = Add<SpriteRenderer>("buttonSlot" + (i + 1));
 		}
-		Color grey = new Color(0.5f, 0.5f, 0.5f, 1);
+		Color grey = new Color(0.5f, 0.5f, 0.5f);
 		SpriteRenderer[] missions = new[] { "misijaket", "misibebek", "misimawar" }.Select(name => Add<SpriteRenderer>(name)).ToArray();
 		foreach (SpriteRenderer mission in missions) {
 			mission.color = grey;

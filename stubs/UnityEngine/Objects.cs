@@ -37,7 +37,7 @@ namespace UnityEngine {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
-		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
+		public override string name { get { return gameObject.name; } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider2D collider2D { get { return GetComponent<Collider2D>(); } }
 		public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }

@@ -33,14 +33,13 @@ namespace UnityEngine {
 	}
 
 	public struct Color {
-		public float r, g, b, a;
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
+		public float r, g, b;
+		public static Color white { get { return new Color(1, 1, 1); } }
 
-		public Color(float r, float g, float b, float a) {
+		public Color(float r, float g, float b) {
 			this.r = r;
 			this.g = g;
 			this.b = b;
-			this.a = a;
 		}
 	}
 
