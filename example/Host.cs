@@ -119,7 +119,10 @@ public class Host {
 	void Frame() {
 		if (Application.RunFrame()) {
 			output.Add("level " + Application.loadedLevel + " loaded");
+			// The screen outlives the level: a change in the frame that loaded it is still said.
+			string screen = shown.GetValueOrDefault("screen");
 			shown = Snapshot();
+			shown["screen"] = screen ?? shown["screen"];
 		}
 		Compare();
 	}

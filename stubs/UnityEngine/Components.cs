@@ -7,11 +7,12 @@ namespace UnityEngine {
 
 	public sealed class Collider2D : Behaviour {
 		public bool isTrigger { get; set; }
+		public Vector2 size { get; set; } = new Vector2(1, 1);
 
-		// A unit box centred on its object's position.
+		// A box of that size centred on its object's position.
 		public bool OverlapPoint(Vector2 point) {
 			Vector3 centre = transform.position;
-			return enabled && gameObject.activeInHierarchy && Math.Abs(point.x - centre.x) <= 0.5f && Math.Abs(point.y - centre.y) <= 0.5f;
+			return enabled && gameObject.activeInHierarchy && Math.Abs(point.x - centre.x) <= size.x / 2 && Math.Abs(point.y - centre.y) <= size.y / 2;
 		}
 	}
 
