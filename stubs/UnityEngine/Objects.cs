@@ -24,12 +24,9 @@ namespace UnityEngine {
 
 		// The object leaves its level and its parent, with its components and children.
 		public static void Destroy(Object obj) {
-			GameObject gameObject = obj as GameObject;
-			if (gameObject != null) {
-				gameObject.transform.parent = null;
-				gameObject.Remove();
-			}
-			obj.destroyed = true;
+			GameObject gameObject = (GameObject)obj;
+			gameObject.transform.parent = null;
+			gameObject.Remove();
 		}
 	}
 
