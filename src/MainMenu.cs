@@ -17,9 +17,9 @@ public class MainMenu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey is true on every frame the key is held. Each frame closes at most one panel, with
-		// about checked before settings.
-		if (Input.GetKey (KeyCode.Escape)) {
+		// GetKeyDown is true only on the frame the key goes down, so each press closes at most one
+		// panel, with about checked before settings.
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if(aboutScreen.gameObject.activeSelf){
 				aboutScreen.gameObject.SetActive(false);
 			}else if(settingScreen.gameObject.activeSelf){

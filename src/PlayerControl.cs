@@ -173,10 +173,11 @@ public class PlayerControl : MonoBehaviour {
 		}
 		set{
 			_isbuttondownactive = value;
-			// Uses stair without a null check, so it may only be set once a stair has been stored.
-			stair.GetComponent<Stairs>().buttonDown.gameObject.SetActive(_isbuttondownactive);
-			if(_isbuttondownactive){
-				stair.GetComponent<Collider2D>().isTrigger = true;
+			if(stair != null){
+				stair.GetComponent<Stairs>().buttonDown.gameObject.SetActive(_isbuttondownactive);
+				if(_isbuttondownactive){
+					stair.GetComponent<Collider2D>().isTrigger = true;
+				}
 			}
 		}
 	}
@@ -423,7 +424,7 @@ public class PlayerControl : MonoBehaviour {
 		}
 		if(collision.transform.name.Equals("Sofa")){
 			// Landing on the sofa from above makes it solid and counts as ground.
-			if(transform.position.y > 0.85f || (secretroom.gameObject.activeSelf && transform.position.y > 206)){
+			if((!secretroom.gameObject.activeSelf && transform.position.y > 0.85f) || (secretroom.gameObject.activeSelf && transform.position.y > 206)){
 				sofa.GetComponent<Collider2D>().isTrigger = false;
 				IsGrounded = true;
 				IsJumpAllowed = true;

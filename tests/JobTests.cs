@@ -191,6 +191,8 @@ public class JobTests {
 		Assert.DoesNotContain("secretroom: shown", Run(host, "tap buttonAction", "hit Floor1"));
 		Run(host, "exit PintuSecret", "enter PushArea", "move Kardus 7 0", "hold buttonAction 2", "exit PushArea", "enter PintuSecret");
 		Assert.Contains("secretroom: shown", host.Run("tap buttonAction"));
+		// Under the secret room's sofa top, the sofa stays a trigger to pass through.
+		Assert.Equal(new[] { "Sofa collider: trigger" }, Run(host, "hit Sofa", "enter Sofa"));
 		Assert.Contains("secretroom: hidden", Run(host, "enter PintuSecret2", "tap buttonAction"));
 	}
 

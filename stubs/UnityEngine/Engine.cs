@@ -17,10 +17,6 @@ namespace UnityEngine {
 			return mouseDown && button == 0;
 		}
 
-		public static bool GetKey(KeyCode key) {
-			return keyDown == key;
-		}
-
 		public static bool GetKeyDown(KeyCode key) {
 			return keyDown == key;
 		}
