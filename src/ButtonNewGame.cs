@@ -8,8 +8,7 @@ public class ButtonNewGame : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetMouseButtonDown(0)) {
-			bool flag=collider2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition));
-			if(flag){
+			if(collider2D.OverlapPoint(Camera.main.ScreenToWorldPoint(Input.mousePosition))){
 				Application.LoadLevel(1);
 			}
 		}
