@@ -20,12 +20,12 @@ public class ConversationHandler : MonoBehaviour {
 	/// it.
 	/// </summary>
 	private bool _ismessagebegin;
-	private bool _isfirtconversation;
+	private bool _isfirstconversation;
 
 	/// <summary>
 	/// Set true in Start and cleared only by case 117, at the end of the opening chat.
 	/// </summary>
-	public bool IsFirstConversation { get{ return _isfirtconversation;} set{_isfirtconversation=value;}}
+	public bool IsFirstConversation { get{ return _isfirstconversation;} set{_isfirstconversation=value;}}
 	public bool IsMessageBegin { get{ return _ismessagebegin;} set{_ismessagebegin=value;}}
 
 	/// <summary>
